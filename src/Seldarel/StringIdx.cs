@@ -1,0 +1,62 @@
+namespace Seldarel
+{
+    public enum StringIdx
+    {
+        /// <summary>
+        /// NotFound is -1, so RedbootStart gets 0 and each later member counts up from it.
+        /// Inserting or reordering a member shifts the value of every member after it.
+        /// </summary>
+        NotFound = -1,
+        RedbootStart,
+        DefaultServer,
+        TX25Loaded,
+        RedbootExists,
+        RedbootCreateSuccess,
+        Resetcmd,
+        FisInit,
+        InitNonvolatile,
+        RunScript,
+        EnterScrpt,
+        DoubleArrow,
+        Bootscripttimeout,
+        BOOTPConf,
+        GatewayIP,
+        LOCALIP,
+        LOCALIPMASK,
+        DefaultServerIP,
+        AutomaticPartition,
+        Firstos,
+        SecondOS,
+        UpdatRebootNV,
+        FisListRebootConf,
+        OSIMAge2Exists,
+        PstorageExists,
+        WinceLoaded,
+        LoadingImage,
+        KernelCE,
+        DUDrun2,
+        IpConfig,
+        IpAddress,
+        MacAddress,
+        PingFailed,
+        IsAlive,
+        Loading,
+        Retry,
+        BytesTransferred,
+        wcefladdr,
+        wcesize,
+        ethaddr,
+        wlanaddr,
+        NID,
+        Ok,
+        OldPrompt,
+        Prompt,
+        Login,
+        Password,
+        Inflating,
+        Exit,
+        initLONIDDeviceID,
+        Copied1file,
+        ReBoot
+    }
+}
