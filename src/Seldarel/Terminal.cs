@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Threading;
 using System.Timers;
-using Seldarel.Utils;
 
 namespace Seldarel
 {
