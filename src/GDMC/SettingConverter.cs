@@ -31,7 +31,8 @@ namespace GDMC
                 {
                     EthData a = (EthData)value;
                                         
-                    return a;
+                    return "Ver:" + a.ipversion + ",IP:" + a.address + ",Mask:" + a.subnetmask + ",GW:" + a.gateway +
+                           ",DHCP:" + a.dhcp + ",DNS:" + a.DNS + ",";
                 }
                 return base.ConvertTo(context, culture, value, destinationType);
             }
@@ -56,12 +57,16 @@ namespace GDMC
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string ipaddress = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string SubnetMask = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string Gateway = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DHCP = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DNS = (s.Substring(StartName + 1, EndName - StartName - 1));
                             EndName = s.IndexOf(',', EndName + 1);
@@ -132,16 +137,22 @@ namespace GDMC
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);                            
                             string ipaddress = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string SubnetMask = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string Gateway = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DHCP = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DNS = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DestinationMAC = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string IPAdresse = (s.Substring(StartName + 1, EndName - StartName - 1));
                             EndName = s.IndexOf(',', EndName + 1);
@@ -216,11 +227,17 @@ namespace GDMC
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);                            
                             string ip_address = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string Snamsk = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string Gateway = (s.Substring(StartName + 1, EndName - StartName - 1));
                             IP_Setting IP_Setting = new IP_Setting();
+                            IP_Setting.Active = Active;
+                            IP_Setting.ip_address = ip_address;
+                            IP_Setting.Snamsk = Snamsk;
+                            IP_Setting.Gateway = Gateway;
                             return IP_Setting;
                         }
                     }
@@ -262,7 +279,7 @@ namespace GDMC
                     try
                     {
                         string s = (string)value;
-                        // Unlike the other converters, the ':' search advances for every field, so
+                        // As in the other converters, the ':' search advances for every field, so
                         // each value lies between a ':' and the next ','. Example:
                         // "Name:Box,SW:1.2,HW:3," gives "Box", "1.2" and "3".
                         int StartName = s.IndexOf(':');
