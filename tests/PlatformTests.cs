@@ -42,6 +42,8 @@ namespace GDMC.Tests
             Assert.True(lvr3 != lvr4);
             Assert.True(gds.Valid(unspecified));
             Assert.False(unspecified.Valid(gds));
+            Assert.False(gds == null);
+            Assert.True(null != gds);
         }
 
         [Theory]
@@ -67,6 +69,8 @@ namespace GDMC.Tests
             Assert.True(ce6 != new SoftwarePlatForm(SoftwarePlatForm.CE5));
             Assert.True(ce6.Valid(unspecified));
             Assert.False(unspecified.Valid(ce6));
+            Assert.False(ce6 == null);
+            Assert.True(null != ce6);
         }
 
         [Theory]
@@ -89,6 +93,8 @@ namespace GDMC.Tests
             Assert.Equal("0005", new DeviceFamily(5).txt);
             Assert.True(new DeviceFamily(DeviceFamily.EASYLON) == new DeviceFamily());
             Assert.True(new DeviceFamily(DeviceFamily.EASYLON) != new DeviceFamily(DeviceFamily.GESYSENSE));
+            Assert.False(new DeviceFamily() == null);
+            Assert.True(null != new DeviceFamily());
         }
 
         [Fact]
@@ -123,6 +129,8 @@ namespace GDMC.Tests
             var router = new DeviceType(DeviceFamily.EASYLON, 3);
             Assert.True(router != new DeviceType(DeviceFamily.GESYSENSE, 3));
             Assert.True(router == new DeviceType(DeviceFamily.UNSPECIFIED, DeviceType.UNSPECIFIED));
+            Assert.False(router == null);
+            Assert.True(null != router);
         }
 
         [Fact]

@@ -97,7 +97,8 @@ namespace GDMC
       /// <returns>true, if found in list</returns>
       public static bool operator ==(DeviceFamily _fam1, DeviceFamily _fam2)
       {
-         // One-sided match, not equality, and it throws on null operands.
+         // One-sided match, not equality; a null operand equals only null.
+         if ((object)_fam1 == null || (object)_fam2 == null) return (object)_fam1 == (object)_fam2;
          return _fam1.Valid(_fam2.sign);
       }
       /// <summary>
@@ -108,6 +109,7 @@ namespace GDMC
       /// <returns>false, if found in list, else return true</returns>
       public static bool operator !=(DeviceFamily _fam1, DeviceFamily _fam2)
       {
+         if ((object)_fam1 == null || (object)_fam2 == null) return (object)_fam1 != (object)_fam2;
          return !_fam1.Valid(_fam2.sign);
       }
 

@@ -129,7 +129,8 @@ namespace GDMC
       /// <returns>true, wenn der Gerätetyp gültig ist</returns>
       public static bool operator ==(DeviceType _hw1, DeviceType _hw2)
       {
-         // Checks both family and type with one-sided matching. Throws if either operand is null.
+         // Checks both family and type with one-sided matching. A null operand equals only null.
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 == (object)_hw2;
          return _hw1.Valid(_hw2.Fam, _hw2.sign);
       }
       /// <summary>
@@ -140,6 +141,7 @@ namespace GDMC
       /// <returns>true, wenn der Gerätetyp nicht gültig ist</returns>
       public static bool operator !=(DeviceType _hw1, DeviceType _hw2)
       {
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
          return !_hw1.Valid(_hw2.Fam, _hw2.sign);
       }
 

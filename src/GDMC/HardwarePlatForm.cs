@@ -160,8 +160,9 @@ namespace GDMC
       public static bool operator ==(HardwarePlatForm _hw1, HardwarePlatForm _hw2)
       {
          // Matching, not equality: a == b can differ from b == a when only one side is
-         // UNSPECIFIED. Equals and GetHashCode keep reference semantics. Comparing with null
-         // throws, because neither side is checked for null.
+         // UNSPECIFIED. Equals and GetHashCode keep reference semantics. A null operand
+         // equals only null.
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 == (object)_hw2;
          return _hw1.Valid(_hw2.sign);
       }
       /// <summary>
@@ -172,6 +173,7 @@ namespace GDMC
       /// <returns>true, wenn die Schnittstelle nicht gültig ist</returns>
       public static bool operator !=(HardwarePlatForm _hw1, HardwarePlatForm _hw2)
       {
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
          return !_hw1.Valid(_hw2.sign);
       }
 

@@ -83,7 +83,8 @@ namespace GDMC
       /// </summary>
       public static bool operator ==(SoftwarePlatForm _hw1, SoftwarePlatForm _hw2)
       {
-         // Same one-sided matching and the same lack of null handling as HardwarePlatForm.
+         // Same one-sided matching and the same null handling as HardwarePlatForm.
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 == (object)_hw2;
          return _hw1.Valid(_hw2.sign);
       }
       /// <summary>
@@ -91,6 +92,7 @@ namespace GDMC
       /// </summary>
       public static bool operator !=(SoftwarePlatForm _hw1, SoftwarePlatForm _hw2)
       {
+         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
          return !_hw1.Valid(_hw2.sign);
       }
 

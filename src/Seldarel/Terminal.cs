@@ -43,9 +43,13 @@ namespace Seldarel
             // Resets the cancel event so a Cancel from an earlier run does not end the next wait
             // at once.
             ExitEvent.Reset();
-            StrQueue.Clear();
-            IncompleteLine = "";
-            IncompleteLineTimeout = 0;
+            // Under the timer's lock, so a pending fragment is not enqueued after the queue is cleared.
+            lock (IncompleteLineLock)
+            {
+                StrQueue.Clear();
+                IncompleteLine = "";
+                IncompleteLineTimeout = 0;
+            }
             _CurrentLine = "";
         }
 
