@@ -109,8 +109,7 @@ namespace GDMC
       /// <returns>false, if found in list, else return true</returns>
       public static bool operator !=(DeviceFamily _fam1, DeviceFamily _fam2)
       {
-         if ((object)_fam1 == null || (object)_fam2 == null) return (object)_fam1 != (object)_fam2;
-         return !_fam1.Valid(_fam2.sign);
+         return !(_fam1 == _fam2);
       }
 
       /// <summary>

@@ -141,8 +141,7 @@ namespace GDMC
       /// <returns>true, wenn der Gerätetyp nicht gültig ist</returns>
       public static bool operator !=(DeviceType _hw1, DeviceType _hw2)
       {
-         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
-         return !_hw1.Valid(_hw2.Fam, _hw2.sign);
+         return !(_hw1 == _hw2);
       }
 
 

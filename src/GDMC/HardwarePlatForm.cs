@@ -173,8 +173,7 @@ namespace GDMC
       /// <returns>true, wenn die Schnittstelle nicht gültig ist</returns>
       public static bool operator !=(HardwarePlatForm _hw1, HardwarePlatForm _hw2)
       {
-         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
-         return !_hw1.Valid(_hw2.sign);
+         return !(_hw1 == _hw2);
       }
 
       /// <summary>

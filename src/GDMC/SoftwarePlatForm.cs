@@ -92,8 +92,7 @@ namespace GDMC
       /// </summary>
       public static bool operator !=(SoftwarePlatForm _hw1, SoftwarePlatForm _hw2)
       {
-         if ((object)_hw1 == null || (object)_hw2 == null) return (object)_hw1 != (object)_hw2;
-         return !_hw1.Valid(_hw2.sign);
+         return !(_hw1 == _hw2);
       }
 
       /// <summary>
