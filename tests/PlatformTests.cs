@@ -1,5 +1,9 @@
 using Xunit;
 
+// Test classes run one after another: Mono 6.8 can crash (SIGSEGV in mono_domain_assembly_search)
+// when several test threads load assemblies at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GDMC.Tests
 {
     public class PlatformTests
