@@ -181,7 +181,7 @@ namespace Seldarel
                 string all = (IncompleteLine + str);
                 // Each call joins the held fragment to the new text, so a line split across two
                 // chunks is matched as a whole.
-                string[] lines = (IncompleteLine + str).Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                string[] lines = all.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                 if (lines.Length > 0)
                 {
                     try
