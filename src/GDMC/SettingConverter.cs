@@ -133,22 +133,22 @@ namespace GDMC
                         int EndName = s.IndexOf(',');
                         if (StartName != -1 && EndName != -1)
                         {
-                            string SipVersion = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string ProtocolVersion = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);                            
-                            string ipaddress = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string FamilySign = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
-                            string SubnetMask = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string TypeSign = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
-                            string Gateway = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string PayloadLength = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
-                            string DHCP = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string Flag = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
-                            string DNS = (s.Substring(StartName + 1, EndName - StartName - 1));
+                            string SourceMAC = (s.Substring(StartName + 1, EndName - StartName - 1));
                             StartName = s.IndexOf(':', EndName + 1);
                             EndName = s.IndexOf(',', EndName + 1);
                             string DestinationMAC = (s.Substring(StartName + 1, EndName - StartName - 1));
@@ -158,17 +158,16 @@ namespace GDMC
                             EndName = s.IndexOf(',', EndName + 1);
                             // Field order in the text must be protocol version, device family,
                             // device type, payload length, flag, source MAC, destination MAC, IP
-                            // address. The local names follow the Ethernet layout and do not
-                            // describe what they hold.
+                            // address.
                             TELHead TelHead = new TELHead();
                             // The first four fields must fit UInt16, 0 to 65535; "70000" throws
                             // and surfaces as ArgumentException. Flag takes any Int32.
-                            TelHead.ProtikolVersion = UInt16.Parse(SipVersion);
-                            TelHead.DeviceFamily = UInt16.Parse(ipaddress);
-                            TelHead.DeviceType = UInt16.Parse(SubnetMask);
-                            TelHead.PayloadLenght = UInt16.Parse(Gateway);
-                            TelHead.Flag = Int32.Parse(DHCP);
-                            TelHead.SourceMAC = DNS;
+                            TelHead.ProtikolVersion = UInt16.Parse(ProtocolVersion);
+                            TelHead.DeviceFamily = UInt16.Parse(FamilySign);
+                            TelHead.DeviceType = UInt16.Parse(TypeSign);
+                            TelHead.PayloadLenght = UInt16.Parse(PayloadLength);
+                            TelHead.Flag = Int32.Parse(Flag);
+                            TelHead.SourceMAC = SourceMAC;
                             TelHead.DestinationMAC = DestinationMAC;
                             TelHead.IPAdresse = IPAdresse;
 
@@ -203,8 +202,6 @@ namespace GDMC
             {
                 if (destinationType == typeof(string) && value is IP_Setting)
                 {
-                    IP_Setting ipSetting = (IP_Setting)value;
-
                     // Fixed caption regardless of the setting's contents.
                     return "Name Network Interface :";
                 }
